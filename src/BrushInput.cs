@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Mouse-only fallback for moving the brush. The touch branch does nothing, and isReady is never
+/// set here, so the mouse branch is the one that always runs.
+/// </summary>
+public class BrushInput : MonoBehaviour
+{
+    private bool isReady;
+    private void Update()
+    {
+       
+        if (LevelManager.Instance.MainUi.Brush == null)
+        {
+            return;
+        }
+        if (Input.touchSupported && Input.touchCount > 0 && isReady)
+        {
+
+        }
+        else
+        {
+            if (Input.GetMouseButtonDown(0))
+            {
+                LevelManager.Instance.MainUi.Brush.GetComponent<Brush>().isWait = true;
+            }
+
+            if (Input.GetMouseButton(0))
+            {
+                Vector3 screenPoint = Input.mousePosition;   // Input.mousePosition 获取鼠标当前的屏幕坐标
+                // The fixed 530 offset on both axes is subtracted in screen pixels, so where the
+                // brush lands depends on the screen size. It also relies on a camera tagged
+                // MainCamera.
+                screenPoint.x -= 530;
+                screenPoint.y -= 530;
+                Vector3 wordPoint = Camera.main.ScreenToWorldPoint(screenPoint);
+                wordPoint.z = 0;
+                LevelManager.Instance.MainUi.Brush.gameObject.transform.position = wordPoint;
+                Debug.Log("位置" + LevelManager.Instance.MainUi.Brush.gameObject.transform.position);
+
+            }
+            if (Input.GetMouseButtonUp(0))
+            {
+                // Releasing the mouse clears isWait here, which is the opposite of what
+                // BGInput.OnEndDrag sets on release. Both can run on the same release.
+                LevelManager.Instance.MainUi.Brush.GetComponent<Brush>().isWait = false;
+              
+            }
+        }
+    }
+}
