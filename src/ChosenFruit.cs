@@ -753,7 +753,12 @@ public class ChosenFruit : MonoBehaviour, IDragHandler
             color.a = Alpha;
             FruitColor[1].GetComponent<SpriteRenderer>().color = color;
         }
-        if (Alpha <= 0.0f && LevelManager.Instance.Face.isEyeLOver) DesFruit();
+        if (Alpha <= 0.0f && LevelManager.Instance.Face.isEyeLOver)
+        {
+            // As in ColorFade, isColorOver stops further fades once the blobs are gone.
+            isColorOver = true;
+            DesFruit();
+        }
     }
 
     public void onDestroyFruit() {
