@@ -5,6 +5,7 @@ public class DataManager
     public int LevelIndex = 1;
     public int HongBaoAmount;
     private Dictionary<int, LevelData> LevelDataDictionary = new Dictionary<int, LevelData>();
+    private Dictionary<int, FaceData> FaceDataDictionary = new Dictionary<int, FaceData>();
 
     public DataManager()
     {
@@ -28,11 +29,20 @@ public class DataManager
     private void InitLoadData()
     {
         LevelData.InitData(LevelDataDictionary);
+        FaceData.InitData(FaceDataDictionary);
     }
 
     public LevelData GetCurLevelData()
     {
         // The Dictionary indexer throws KeyNotFoundException when no data exists for LevelIndex.
         return LevelDataDictionary[LevelIndex];
+    }
+
+    /// <summary>
+    /// 当前关卡的面部预设
+    /// </summary>
+    public FaceData GetCurFaceData()
+    {
+        return FaceDataDictionary[GetCurLevelData().FaceId];
     }
 }

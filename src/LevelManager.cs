@@ -87,6 +87,12 @@ public class LevelManager
         string resname = SwitchFace(faceIndex);
         FaceObj = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(resname), m_game.transform);
         Face = FaceObj.GetComponent<Face>();
+        //设置面部预设
+        FaceData faceData = dataManager.GetCurFaceData();
+        foreach (var part in FaceObj.GetComponentsInChildren<Part>(true))
+        {
+            part.InitPart(faceData.PartDictionary[part.type]);
+        }
     }
 
     /// <summary>

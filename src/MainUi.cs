@@ -310,6 +310,7 @@ public class MainUi : MonoBehaviour
 
     public void Btn_TiXian()
     {
+        SDKManager.instance.showWithdrawDialog();
     }
 
     public void Btn_NextLevel()

@@ -169,10 +169,9 @@ public class UnityAndroidHelper : MonoBehaviour
 
 
         string tag = result.Substring(0, 1);
-        // The callback format is the tag at index 0, a separator at index 1 and the value at index
-        // 2. Only one character of the value is read, so level 12 would be shown as "1", and a
-        // string shorter than three characters throws ArgumentOutOfRangeException.
-        string value = result.Substring(2, 1);
+        // The callback format is the tag at index 0, a separator at index 1 and the value from index
+        // 2 on. A string shorter than two characters throws ArgumentOutOfRangeException.
+        string value = result.Substring(2);
 
         if (mShowLog)
         {
