@@ -79,7 +79,7 @@ public class GameHost
         Stroke(name, 0.5f, t => from + (to - from) * Math.Min(1f, t / 0.5f));
     }
 
-    /// <summary>Press on the object and sweep back and forth, row by row, over the target's area for that long.</summary>
+    /// <summary>Press on the object and sweep back and forth over the target's area for that long, a row pass a second.</summary>
     public void Rub(string name, string target, float seconds)
     {
         var area = Find(target);
@@ -87,7 +87,7 @@ public class GameHost
         Vector2 size = erase != null ? erase.size : new Vector2(1, 1);
         Stroke(name, seconds, t =>
         {
-            float phase = t % 1f * RubRows;
+            float phase = Time.time % 1f * RubRows;
             int row = (int)phase;
             float along = row % 2 == 0 ? phase - row : 1 - (phase - row);
             var offset = new Vector3(along - 0.5f, (row + 0.5f) / RubRows - 0.5f);

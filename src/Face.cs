@@ -411,7 +411,6 @@ public class Face : MonoBehaviour
             else
             {
                 EyeOver();
-                LevelManager.Instance.MainUi.EyeShadowOver();
                 eye_Brush[0].SetActive(false);
                 foreach (var i in eyeShadowMaterail)
                 {
@@ -438,6 +437,12 @@ public class Face : MonoBehaviour
         else
         {
             isNextLevel = true;
+        }
+        // EyeShadowOver swaps the pass icons by isNextLevel, so it runs once that is set, as
+        // LipOver and FoundationOver do after MakingOver.
+        if (levelData.Task[taskCnt - 1] == ((int)MakingStage.EyeShadow))
+        {
+            LevelManager.Instance.MainUi.EyeShadowOver();
         }
     }
 

@@ -100,6 +100,27 @@ static class Play
         host.Rub("Background", "EyeMaskL", 1.5f);
     }
 
+    /// <summary>Rubs the mask in short strokes: it stays until 0.7 of it is erased and goes at once then.</summary>
+    public static void RubPastSevenTenths(GameHost host, string mask)
+    {
+        var erase = GameHost.Find(mask).GetComponent<EraseProgress>();
+        for (int i = 0; i < 50 && erase.GetProgress() < 0.7f; i++)
+        {
+            Assert.True(Shown(mask));
+            host.Rub("Background", mask, 0.1f);
+        }
+        Assert.False(Shown(mask));
+    }
+
+    /// <summary>Level 2 (foundation, lipstick) up to the lipstick's fruits.</summary>
+    public static GameHost ToLips()
+    {
+        var host = Start(2);
+        Foundation(host);
+        host.Tap("PassBtn0");
+        return host;
+    }
+
     /// <summary>Plays a level whose tasks are 1, 2, 3, 4 up to the dress step.</summary>
     public static GameHost ToDress(int level)
     {

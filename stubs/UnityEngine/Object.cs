@@ -12,7 +12,20 @@ namespace UnityEngine
 
     public class Object
     {
-        public string name { get; set; }
+        string m_Name;
+
+        /// <summary>A component's name is its game object's.</summary>
+        public string name
+        {
+            get => this is Component c ? c.gameObject.name : m_Name;
+            set
+            {
+                if (this is Component c)
+                    c.gameObject.name = value;
+                else
+                    m_Name = value;
+            }
+        }
         internal bool m_Destroyed;
 
         public static bool operator ==(Object x, Object y)
