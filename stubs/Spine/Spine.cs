@@ -33,7 +33,6 @@ namespace Spine.Unity
     {
         AnimationState m_State;
         public AnimationState state => m_State ??= new AnimationState();
-        public AnimationState AnimationState => state;
     }
 
     public class SkeletonGraphic : MonoBehaviour

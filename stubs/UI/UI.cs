@@ -68,7 +68,6 @@ namespace UnityEngine.UI
 
     public class Slider : UIBehaviour
     {
-        public float value;
     }
 }
 

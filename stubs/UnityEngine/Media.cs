@@ -40,7 +40,6 @@ namespace UnityEngine
         public void Play(string stateName) => currentState = stateName;
         private void OnEnable() => currentState = "";
         public void SetBool(string name, bool value) => m_Bools[name] = value;
-        public bool GetBool(string name) => m_Bools.TryGetValue(name, out bool value) && value;
     }
 
     /// <summary>Plays for its clip's length, or until stopped when it loops.</summary>

@@ -22,7 +22,6 @@ namespace UnityEngine
 
         public Transform parent => m_Parent;
         public Transform root => m_Parent == null ? this : m_Parent.root;
-        public int childCount => m_Children.Count;
         public Transform GetChild(int index) => m_Children[index];
 
         public void Rotate(Vector3 eulers) => m_LocalEulerAngles += eulers;
