@@ -56,13 +56,20 @@ public class GameHost
         }
     }
 
+    /// <summary>Presses the pointer on the object and hands it the pointer-down event.</summary>
+    static PointerEventData Press(GameObject go)
+    {
+        var data = new PointerEventData { position = ScreenPoint(go) };
+        Input.Set(data.position, true);
+        Deliver<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+        return data;
+    }
+
     /// <summary>A touch on the object: its pointer-down handlers, then its button's onClick.</summary>
     public void Tap(string name)
     {
         var go = Find(name);
-        var data = new PointerEventData { position = ScreenPoint(go) };
-        Input.Set(data.position, true);
-        Deliver<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+        var data = Press(go);
         Engine.Frame(FrameTime);
         Input.Set(data.position, false);
         var button = go.GetComponent<Button>();
@@ -100,9 +107,7 @@ public class GameHost
     void Stroke(string name, float seconds, Func<float, Vector3> pointAt)
     {
         var go = Find(name);
-        var data = new PointerEventData { position = ScreenPoint(go) };
-        Input.Set(data.position, true);
-        Deliver<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+        var data = Press(go);
         Deliver<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
         for (float t = 0; t < seconds; t += FrameTime)
         {

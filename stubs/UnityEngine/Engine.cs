@@ -111,12 +111,12 @@ namespace UnityEngine
                 return;
             foreach (var b in go.GetComponentsInChildren<MonoBehaviour>(true))
             {
-                if (!b.m_Destroyed && b.gameObject.activeInHierarchy && !b.m_Awoken)
+                if (IsStillActive(b) && !b.m_Awoken)
                 {
                     b.m_Awoken = true;
                     Call(b, "Awake");
                 }
-                if (!b.m_Destroyed && b.gameObject.activeInHierarchy && !b.m_Enabled)
+                if (IsStillActive(b) && !b.m_Enabled)
                 {
                     b.m_Enabled = true;
                     Call(b, "OnEnable");
