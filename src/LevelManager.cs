@@ -170,5 +170,6 @@ public class LevelManager
         {
             dataManager.LevelIndex -= 60;
         }
+        SDKManager.instance.reportedPlayIndex(dataManager.LevelIndex);
     }
 }

@@ -288,6 +288,7 @@ public class MainUi : MonoBehaviour
 
     public void Btn_StartGame()
     {
+        SDKManager.instance.eventClickStart();
         Start.SetActive(false);
         // The face must load before step 1 and the story are shown.
         LevelManager.Instance.onNewLevel();
@@ -301,20 +302,24 @@ public class MainUi : MonoBehaviour
     public void undateNextLevelUi()
     {
         NextLevel.SetActive(true);
+        SDKManager.instance.eventToResults();
     }
 
     public  void Btn_Setting()
     {
+        SDKManager.instance.eventClickSetting();
         Setting.gameObject.SetActive(true);
     }
 
     public void Btn_TiXian()
     {
+        SDKManager.instance.eventClickWithdraw();
         SDKManager.instance.showWithdrawDialog();
     }
 
     public void Btn_NextLevel()
     {
+        SDKManager.instance.eventClickNext();
         // These hide the statement and score left from the last victory through their stored
         // indices. Before any victory both indices are 0.
         SetScoreFalse();

@@ -27,6 +27,7 @@ public class AudioTests
     {
         var host = Play.Start(1);
         host.Tap("BtnSetting");
+        Assert.Contains("com.unity3d.player.AndroidUnityHelper.uploadDataEvent(click_setting)", AndroidJavaClass.calls);
         Assert.True(Play.Shown("MusicOn") && Play.Shown("SoundOn") && Play.Shown("ShakeOn"));
         Assert.False(Play.Shown("MusicOff") || Play.Shown("SoundOff") || Play.Shown("ShakeOff"));
 

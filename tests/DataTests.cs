@@ -28,6 +28,7 @@ public class DataTests
         host.Send("MyCanvas", "GetLevel", "60");
         Play.Level.Victory();
         Assert.Equal(1, Play.Level.dataManager.LevelIndex);
+        Assert.Contains("com.unity3d.player.AndroidUnityHelper.reportedPlayIndex(1)", AndroidJavaClass.calls);
     }
 
     [Fact]

@@ -61,6 +61,7 @@ public class JobTests
         Assert.True(Play.Shown("Step1"));
         Assert.Contains("sound/bgm", Play.SoundsPlaying());
         Assert.Equal("2", Label("Level").text);
+        Assert.Contains("com.unity3d.player.AndroidUnityHelper.uploadDataEvent(click_start)", AndroidJavaClass.calls);
         Assert.Single(Play.Ui.BGStory, story => story.activeSelf);
         host.Run(2.6f);
         Assert.DoesNotContain(Play.Ui.BGStory, story => story.activeSelf);
@@ -250,12 +251,14 @@ public class JobTests
         host.Run(0.2f);
         Assert.Single(Play.Ui.Statement, statement => statement.activeSelf);
         Assert.Equal(2, Play.Level.dataManager.LevelIndex);
+        Assert.Contains("com.unity3d.player.AndroidUnityHelper.reportedPlayIndex(2)", AndroidJavaClass.calls);
         host.Run(1);
         var score = Play.Ui.Score.Single(s => s.activeSelf);
         Assert.Contains(score == Play.Ui.Score[0] ? "sound/A" : "sound/BCD", Play.SoundsPlaying());
         Assert.False(Play.Shown("NextLevelPanel"));
         host.Run(1.7f);
         Assert.True(Play.Shown("NextLevelPanel"));
+        Assert.Contains("com.unity3d.player.AndroidUnityHelper.uploadDataEvent(to_results)", AndroidJavaClass.calls);
         Assert.Empty(Play.Errors);
     }
 
@@ -275,6 +278,7 @@ public class JobTests
         Assert.Equal("Face_2(Clone)", Play.Face.name);
         Assert.True(Play.Shown("Step1") && Play.Shown("Level"));
         Assert.Equal("6", Label("Level").text);
+        Assert.Contains("com.unity3d.player.AndroidUnityHelper.uploadDataEvent(click_next)", AndroidJavaClass.calls);
         Assert.Contains("sound/bgm", Play.SoundsPlaying());
         Assert.Single(Play.Ui.BGStory, story => story.activeSelf);
         Assert.False(Play.Ui.isHairReady);
@@ -288,6 +292,7 @@ public class JobTests
     {
         var host = Play.Boot();
         host.Tap("BtnWithdraw");
+        Assert.Contains("com.unity3d.player.AndroidUnityHelper.uploadDataEvent(click_withdraw)", AndroidJavaClass.calls);
         Assert.Contains("com.unity3d.player.AndroidUnityHelper.showWithdrawDialog()", AndroidJavaClass.calls);
     }
 
