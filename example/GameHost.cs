@@ -128,6 +128,10 @@ public class GameHost
         Engine.Frame(FrameTime);
     }
 
+    /// <summary>The clips that the audio sources of the loaded scenes are playing.</summary>
+    public static string[] SoundsPlaying() => Engine.LiveObjects().Select(go => go.GetComponent<AudioSource>())
+        .Where(s => s != null && s.isPlaying).Select(s => s.clip.name).ToArray();
+
     /// <summary>Each active object with what it shows, the camera and the sounds playing.</summary>
     public string Show()
     {
@@ -136,8 +140,7 @@ public class GameHost
         text.AppendLine($"scene {SceneManager.activeSceneName}, time {Time.time:F2}");
         if (camera != null)
             text.AppendLine($"camera {camera.transform.position} size {camera.orthographicSize:F2}");
-        var playing = Engine.LiveObjects().Select(go => go.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying).Select(s => s.clip.name);
-        text.AppendLine("sounds playing: " + string.Join(", ", playing));
+        text.AppendLine("sounds playing: " + string.Join(", ", SoundsPlaying()));
         foreach (var go in Engine.LiveObjects().Where(go => go.activeInHierarchy))
         {
             int depth = 0;

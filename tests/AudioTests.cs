@@ -9,17 +9,17 @@ public class AudioTests
         var host = Play.Boot();
         var sound = GameHost.Find("BtnWithdraw").GetComponent<PlaySound>();
         sound.MyPlaySound();
-        Assert.Contains("sound/btn", Play.SoundsPlaying());
+        Assert.Contains("sound/btn", GameHost.SoundsPlaying());
 
         host.Run(1.1f);
         AudioManager.Instance.SetSound(false);
         sound.MyPlaySound();
-        Assert.Empty(Play.SoundsPlaying());
+        Assert.Empty(GameHost.SoundsPlaying());
 
         AudioManager.Instance.SetMusic(true);
-        Assert.Equal(new[] { "sound/bgm" }, Play.SoundsPlaying());
+        Assert.Equal(new[] { "sound/bgm" }, GameHost.SoundsPlaying());
         AudioManager.Instance.SetMusic(false);
-        Assert.Empty(Play.SoundsPlaying());
+        Assert.Empty(GameHost.SoundsPlaying());
     }
 
     [Fact]
@@ -37,11 +37,11 @@ public class AudioTests
         Assert.True(Play.Shown("MusicOff") && Play.Shown("SoundOff") && Play.Shown("ShakeOff"));
         Assert.False(Play.Shown("MusicOn") || Play.Shown("SoundOn") || Play.Shown("ShakeOn"));
         Assert.False(AudioManager.Instance.isOpenMusic || AudioManager.Instance.isOpenSound || AudioManager.Instance.isOpenShake);
-        Assert.DoesNotContain("sound/bgm", Play.SoundsPlaying());
+        Assert.DoesNotContain("sound/bgm", GameHost.SoundsPlaying());
 
         host.Tap("BtnMusic");
         Assert.True(AudioManager.Instance.isOpenMusic);
-        Assert.Contains("sound/bgm", Play.SoundsPlaying());
+        Assert.Contains("sound/bgm", GameHost.SoundsPlaying());
 
         host.Tap("BtnPrivacy");
         host.Tap("BtnAgreement");

@@ -38,7 +38,7 @@ public class JobTests
         Play.Level.updateLevel(60);
         Assert.Equal(60, Play.Level.dataManager.GetCurLevelData().id);
         Assert.False(AudioManager.Instance.isOpenMusic);
-        Assert.Empty(Play.SoundsPlaying());
+        Assert.Empty(GameHost.SoundsPlaying());
         Assert.True(Play.Shown("BtnStart"));
         Assert.False(Play.Shown("Level") || Play.Shown("Foundation"));
         Assert.All(new[] { 0, 2, 4, 6 }, i => Assert.True(Play.Shown("PassIcon" + i)));
@@ -59,7 +59,7 @@ public class JobTests
         Assert.Equal(Face.MakingStage.MixColor, Play.Face.makingStage);
         Assert.Equal(GameState.Play, Play.Level.gameState);
         Assert.True(Play.Shown("Step1"));
-        Assert.Contains("sound/bgm", Play.SoundsPlaying());
+        Assert.Contains("sound/bgm", GameHost.SoundsPlaying());
         Assert.Equal("2", Label("Level").text);
         Assert.Contains("com.unity3d.player.AndroidUnityHelper.uploadDataEvent(click_start)", AndroidJavaClass.calls);
         Assert.Single(Play.Ui.BGStory, story => story.activeSelf);
@@ -73,7 +73,7 @@ public class JobTests
         var host = Play.Start(1);
         var strawberry = GameHost.Find("strawberry1");
         host.Tap("strawberry1");
-        Assert.Contains("sound/btn", Play.SoundsPlaying());
+        Assert.Contains("sound/btn", GameHost.SoundsPlaying());
         Assert.Equal(strawberry.transform.position, Play.Ui.ChosenFruit.transform.position);
         Assert.Same(strawberry.GetComponent<Image>().sprite, Play.Ui.ChosenFruit.sprite);
         Assert.True(Play.Shown("FounTarget"));
@@ -96,7 +96,7 @@ public class JobTests
         host.Rub("Foundation", "nose", 6);
         host.Tap("PassBtn0");
         Play.Mix(host, "strawberry2", "LipTarget1");
-        Assert.Contains("sound/sekuai", Play.SoundsPlaying());
+        Assert.Contains("sound/sekuai", GameHost.SoundsPlaying());
         host.Drag("ChosenFruit", "LipTarget2");
         host.Run(0.8f);
         Play.Mix(host, "blueberry2", "LipTarget1", "LipTarget2");
@@ -146,7 +146,7 @@ public class JobTests
         host.Run(2.5f);
         host.Rub("Background", "LipMask", 0.1f);
         Assert.True(Play.Shown("LipMask"));
-        Assert.Contains("sound/lipstick", Play.SoundsPlaying());
+        Assert.Contains("sound/lipstick", GameHost.SoundsPlaying());
         Assert.Equal("idle", spine.GetCurrent(0).ToString());
         Assert.True(GameHost.Find("color1(Clone)").GetComponent<SpriteRenderer>().color.a < 1);
 
@@ -254,7 +254,7 @@ public class JobTests
         Assert.Contains("com.unity3d.player.AndroidUnityHelper.reportedPlayIndex(2)", AndroidJavaClass.calls);
         host.Run(1);
         var score = Play.Ui.Score.Single(s => s.activeSelf);
-        Assert.Contains(score == Play.Ui.Score[0] ? "sound/A" : "sound/BCD", Play.SoundsPlaying());
+        Assert.Contains(score == Play.Ui.Score[0] ? "sound/A" : "sound/BCD", GameHost.SoundsPlaying());
         Assert.False(Play.Shown("NextLevelPanel"));
         host.Run(1.7f);
         Assert.True(Play.Shown("NextLevelPanel"));
@@ -279,7 +279,7 @@ public class JobTests
         Assert.True(Play.Shown("Step1") && Play.Shown("Level"));
         Assert.Equal("6", Label("Level").text);
         Assert.Contains("com.unity3d.player.AndroidUnityHelper.uploadDataEvent(click_next)", AndroidJavaClass.calls);
-        Assert.Contains("sound/bgm", Play.SoundsPlaying());
+        Assert.Contains("sound/bgm", GameHost.SoundsPlaying());
         Assert.Single(Play.Ui.BGStory, story => story.activeSelf);
         Assert.False(Play.Ui.isHairReady);
         host.Tap("strawberry1");

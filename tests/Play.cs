@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -52,9 +51,6 @@ static class Play
         host.Tap("BtnStart");
         return host;
     }
-
-    public static string[] SoundsPlaying() => Engine.LiveObjects().Select(go => go.GetComponent<AudioSource>())
-        .Where(s => s != null && s.isPlaying).Select(s => s.clip.name).ToArray();
 
     /// <summary>Picks the fruit and drags it over each target, waiting out each squeeze.</summary>
     public static void Mix(GameHost host, string fruit, params string[] targets)

@@ -29,7 +29,7 @@ public class RuleTests
         host.Tap("strawberry1");
         host.Run(1.1f);
         host.Tap("strawberry1");
-        Assert.DoesNotContain("sound/btn", Play.SoundsPlaying());
+        Assert.DoesNotContain("sound/btn", GameHost.SoundsPlaying());
         host.Drag("Background", "FounTarget");
         Assert.Equal(GameState.Swap, Play.Level.gameState);
         host.Tap("milk1");
