@@ -71,12 +71,14 @@ public class Brush : MonoBehaviour, IDragHandler
         Vector3 temp;
         // The direction comes from the change in position since the last frame. The flags stop the
         // same move animation from restarting on every frame while the brush keeps moving that
-        // way.
+        // way. The idle loop clears them.
         temp = this.gameObject.transform.position - my_pos;
         my_pos = this.gameObject.transform.position;
         if (temp == Vector3.zero && isFreeze)
         {
             isFreeze = false;
+            isLeftPlay = false;
+            isRightPlay = false;
             spineAnimationState.SetAnimation(0, "idle", true);
 
         }
@@ -113,6 +115,8 @@ public class Brush : MonoBehaviour, IDragHandler
         {
             spineAnimationState.SetAnimation(0, "idle", true);
             isFreeze = false;
+            isLeftPlay = false;
+            isRightPlay = false;
         }
 
     }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Mouse-only fallback for moving the brush. The touch branch does nothing, and isReady is never
-/// set here, so the mouse branch is the one that always runs.
+/// Mouse-only fallback for moving the brush. isReady follows the brush's: once it is ready, touches
+/// are left to BGInput by the empty touch branch, and the mouse moves the brush only then.
 /// </summary>
 public class BrushInput : MonoBehaviour
 {
@@ -14,6 +14,7 @@ public class BrushInput : MonoBehaviour
         {
             return;
         }
+        isReady = LevelManager.Instance.MainUi.Brush.GetComponent<Brush>().isReady;
         if (Input.touchSupported && Input.touchCount > 0 && isReady)
         {
 
@@ -25,7 +26,7 @@ public class BrushInput : MonoBehaviour
                 LevelManager.Instance.MainUi.Brush.GetComponent<Brush>().isWait = true;
             }
 
-            if (Input.GetMouseButton(0))
+            if (Input.GetMouseButton(0) && isReady)
             {
                 Vector3 screenPoint = Input.mousePosition;   // Input.mousePosition 获取鼠标当前的屏幕坐标
                 // The fixed 530 offset on both axes is subtracted in screen pixels, so where the
@@ -41,9 +42,8 @@ public class BrushInput : MonoBehaviour
             }
             if (Input.GetMouseButtonUp(0))
             {
-                // Releasing the mouse clears isWait here, which is the opposite of what
-                // BGInput.OnEndDrag sets on release. Both can run on the same release.
-                LevelManager.Instance.MainUi.Brush.GetComponent<Brush>().isWait = false;
+                // Releasing the mouse sets isWait, as BGInput.OnEndDrag does on the same release.
+                LevelManager.Instance.MainUi.Brush.GetComponent<Brush>().isWait = true;
               
             }
         }

@@ -78,9 +78,11 @@ public class SDKManager : MonoBehaviour
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
-        // Only the first instance registers itself and creates the Java class handle.
+        // Only the first instance registers itself and creates the Java class handle; a later one,
+        // as when the scene is loaded again, is destroyed.
         if (instance != null)
         {
+            Destroy(gameObject);
             return;
         }
         instance = this;
@@ -265,10 +267,11 @@ public class SDKManager : MonoBehaviour
     {
 
         // The reply format is a one-character tag, one skipped character, then the data. For
-        // example, "3_12" gives tag "3" and data "12". An empty result throws here.
+        // example, "3_12" gives tag "3" and data "12"; a shorter reply has no data. An empty result
+        // throws here.
         string tag = result.Substring(0, 1); //哪个数据的 埋点
         //从第三位开始 取一个字符串
-        string dataString = result.Length > 2 ? result.Substring(2) : result.Substring(2, 1);
+        string dataString = result.Length > 2 ? result.Substring(2) : "";
 
         if (mShowLog)
         {

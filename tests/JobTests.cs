@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Spine.Unity;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -45,6 +46,12 @@ public class JobTests
         Assert.All(new[] { 1, 3, 5, 7 }, i => Assert.False(Play.Shown("PassIcon" + i)));
         Assert.All(Enumerable.Range(1, 4), i => Assert.False(Play.Shown("Step" + i)));
         Assert.Equal(new[] { "com.unity3d.player.AndroidUnityHelper.unityOnStart()" }, AndroidJavaClass.calls);
+        // GameScene loaded again: its second SDKManager goes and the first stays.
+        var sdk = SDKManager.instance;
+        SceneManager.LoadScene("GameScene");
+        Engine.Frame(GameHost.FrameTime);
+        Assert.Same(sdk, SDKManager.instance);
+        Assert.Empty(Play.Errors);
     }
 
     [Fact]
@@ -149,6 +156,19 @@ public class JobTests
         Assert.Contains("sound/lipstick", GameHost.SoundsPlaying());
         Assert.Equal("idle", spine.GetCurrent(0).ToString());
         Assert.True(GameHost.Find("color1(Clone)").GetComponent<SpriteRenderer>().color.a < 1);
+        // Dragged right again after the idle loop: the brush stays at the touch and moves right again.
+        IDragHandler background = GameHost.Find("Background").GetComponent<BGInput>();
+        var touch = new PointerEventData { position = brush.transform.position };
+        for (int i = 0; i < 3; i++)
+        {
+            touch.position = (Vector3)touch.position + new Vector3(20, 0);
+            Input.Set(touch.position, true);
+            background.OnDrag(touch);
+            Engine.Frame(GameHost.FrameTime);
+        }
+        Assert.Equal("move_right", spine.GetCurrent(0).ToString());
+        Assert.Equal((Vector3)touch.position, brush.transform.position);
+        Input.Set(touch.position, false);
 
         Play.RubPastSevenTenths(host, "LipMask");
         host.Run(0.5f);
@@ -368,14 +388,21 @@ public class JobTests
         var brush = Play.Ui.Brush.GetComponent<Brush>();
         var isWait = typeof(Brush).GetProperty("isWait");
         host.Run(0.3f);
-        Input.Set(new Vector3(800, 900), true);
+        Vector3 start = brush.transform.position;
+        Input.Set(new Vector3(800, 900), true, false);
+        Engine.Frame(GameHost.FrameTime);
+        Assert.Equal(start, brush.transform.position);
+        Input.Set(new Vector3(800, 900), false, false);
+        host.Run(2.2f);
+        Input.Set(new Vector3(800, 900), true, false);
         Engine.Frame(GameHost.FrameTime);
         Vector3 expected = Camera.ScreenToWorldPoint(new Vector3(270, 370));
         Assert.Equal(new Vector3(expected.x, expected.y, 0), brush.transform.position);
         Assert.True((bool)isWait.GetValue(brush));
-        Input.Set(new Vector3(800, 900), false);
+        isWait.SetValue(brush, false);
+        Input.Set(new Vector3(800, 900), false, false);
         Engine.Frame(GameHost.FrameTime);
-        Assert.False((bool)isWait.GetValue(brush));
+        Assert.True((bool)isWait.GetValue(brush));
     }
 
     [Fact]

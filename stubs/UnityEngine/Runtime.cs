@@ -18,18 +18,20 @@ namespace UnityEngine
         static bool s_Held;
         static bool s_Down;
         static bool s_Up;
+        static bool s_Touch;
 
         public static Vector3 mousePosition { get; private set; }
         public static bool touchSupported => true;
-        public static int touchCount => s_Held ? 1 : 0;
+        public static int touchCount => s_Held && s_Touch ? 1 : 0;
         public static bool GetMouseButton(int button) => button == 0 && s_Held;
         public static bool GetMouseButtonDown(int button) => button == 0 && s_Down;
         public static bool GetMouseButtonUp(int button) => button == 0 && s_Up;
 
-        /// <summary>The host's pointer for the next frame: where it is and whether it is pressed.</summary>
-        public static void Set(Vector3 position, bool held)
+        /// <summary>The host's pointer for the next frame: where it is, whether it is pressed and whether by a touch.</summary>
+        public static void Set(Vector3 position, bool held, bool touch = true)
         {
             mousePosition = position;
+            s_Touch = touch;
             s_Down |= held && !s_Held;
             s_Up |= !held && s_Held;
             s_Held = held;
