@@ -81,7 +81,7 @@ public class MainUi : MonoBehaviour
             {
                 PassIcon[i].SetActive(false);
             }
-            else if ((i & 1) != 1)
+            else
             {
                 PassIcon[i].SetActive(true);
             }
