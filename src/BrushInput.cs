@@ -34,9 +34,9 @@ public class BrushInput : MonoBehaviour
                 // MainCamera.
                 screenPoint.x -= 530;
                 screenPoint.y -= 530;
-                Vector3 wordPoint = Camera.main.ScreenToWorldPoint(screenPoint);
-                wordPoint.z = 0;
-                LevelManager.Instance.MainUi.Brush.gameObject.transform.position = wordPoint;
+                Vector3 worldPoint = Camera.main.ScreenToWorldPoint(screenPoint);
+                worldPoint.z = 0;
+                LevelManager.Instance.MainUi.Brush.gameObject.transform.position = worldPoint;
                 Debug.Log("位置" + LevelManager.Instance.MainUi.Brush.gameObject.transform.position);
 
             }
