@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the game's steps rest on.</summary>
 public class RuleTests
 {
     static string LipMaterial() => GameHost.Find("LipOpen").GetComponent<Renderer>().material?.name;

@@ -7,8 +7,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the job list, through the host's GameScene, its touches and its messages.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does for the player or the host, through the host's GameScene, its touches and its messages.</summary>
+public class GameTests
 {
     static Text Label(string name) => GameHost.Find(name).GetComponent<Text>();
     static Camera Camera => Camera.main;
